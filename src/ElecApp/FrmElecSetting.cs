@@ -145,7 +145,6 @@ namespace ElecApp
                 if (!_serialPort.IsOpen)
                 {
                     _serialPort.Open();
-                    _serialPort.ReceivedBytesThreshold = 1;
                     _serialPort.Write(OpenSends, 0, OpenSends.Length);
                     // MessageBox is modal, so the 2-second delay starts only after the user
                     // presses OK.

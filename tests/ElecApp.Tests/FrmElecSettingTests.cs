@@ -3,9 +3,12 @@
 
 namespace ElecApp.Tests
 {
+    using System;
     using System.Collections;
+    using System.Collections.Generic;
     using System.IO.Ports;
     using System.Linq;
+    using System.Reflection;
     using System.Windows.Forms;
     using Xunit;
 
@@ -63,6 +66,56 @@ namespace ElecApp.Tests
                 Assert.Equal("9600", baudRate.Text);
 
                 Assert.Equal("测试", form.Controls.Find("btnTest", true)[0].Text);
+            }
+        }
+
+        /// <summary>
+        /// Clicks 测试 while a timer closes each message box that it opens, as a user pressing OK
+        /// would, and returns their texts.
+        /// </summary>
+        private static List<string> ClickTest(FrmElecSetting form)
+        {
+            List<string> shown = new List<string>();
+            using (Timer closer = new Timer())
+            {
+                closer.Interval = 300;
+                closer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                    {
+                        // Mono's MessageBox is a form that keeps its text in this field.
+                        shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                ((Button)form.Controls.Find("btnTest", true)[0]).PerformClick();
+            }
+
+            return shown;
+        }
+
+        [Fact]
+        public void TestSendsTheOnCommandThenTheOffCommand()
+        {
+            using (VirtualLine line = new VirtualLine("/dev/ttyUSB71"))
+            using (FrmElecSetting form = ShowForm())
+            {
+                Combo(form, "comElecScalePort").SelectedValue = line.ProgramPort;
+
+                Assert.Equal(new[] { "已发送指令！确定后2秒自动发送关闭指令！" }, ClickTest(form));
+                Assert.Equal("A0-01-01-A2-A0-01-00-A1", BitConverter.ToString(line.Receive(8)));
+            }
+        }
+
+        [Fact]
+        public void TestWithoutPortSendsNothing()
+        {
+            using (VirtualLine line = new VirtualLine("/dev/ttyUSB71"))
+            using (FrmElecSetting form = ShowForm())
+            {
+                Assert.Equal(new[] { "请选择端口！" }, ClickTest(form));
+                Assert.Empty(line.Receive(1, 500));
             }
         }
     }

@@ -1,0 +1,25 @@
+namespace ElecApp.Tests
+{
+    using System;
+    using System.Globalization;
+    using System.IO;
+    using System.Linq;
+    using System.Windows.Forms;
+    using Xunit;
+
+    public class LogTests
+    {
+        [Fact]
+        public void BusinessLineIsStampedInTheMonthFolder()
+        {
+            string text = "测试 " + Guid.NewGuid();
+            Log.SaveLogByBusiness(text);
+
+            string path = Path.Combine(Application.StartupPath, "Log", DateTime.Today.ToString("yyyyMM"), "Data_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            string line = File.ReadAllLines(path).Last();
+            Assert.EndsWith(" " + text, line);
+            DateTime stamp = DateTime.ParseExact(line.Substring(0, line.Length - text.Length - 1), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            Assert.InRange(DateTime.Now - stamp, TimeSpan.Zero, TimeSpan.FromMinutes(1));
+        }
+    }
+}
