@@ -118,5 +118,20 @@ namespace ElecApp.Tests
                 Assert.Empty(line.Receive(1, 500));
             }
         }
+
+        [Fact]
+        public void TestWithoutRateShowsTheErrorAndSendsNothing()
+        {
+            using (VirtualLine line = new VirtualLine("/dev/ttyUSB71"))
+            using (FrmElecSetting form = ShowForm())
+            {
+                Combo(form, "comElecScalePort").SelectedValue = line.ProgramPort;
+                Combo(form, "comElecScaleBaudRate").SelectedIndex = 0;
+
+                string message = Assert.Throws<FormatException>(() => int.Parse("")).Message;
+                Assert.Equal(new[] { message }, ClickTest(form));
+                Assert.Empty(line.Receive(1, 500));
+            }
+        }
     }
 }
