@@ -1,12 +1,10 @@
 namespace ElecApp.Tests
 {
-    using System;
     using System.IO;
     using System.IO.Ports;
     using System.Linq;
     using System.Text;
     using System.Threading;
-    using System.Windows.Forms;
     using Xunit;
 
     public class SerialPortUtilTests
@@ -38,7 +36,7 @@ namespace ElecApp.Tests
         [Fact]
         public void OpenWithoutDeviceLogsTheError()
         {
-            string errorLog = Path.Combine(Application.StartupPath, "Log", DateTime.Today.ToString("yyyyMM"), "Error_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            string errorLog = LogTests.LogFile("Error");
             int before = File.Exists(errorLog) ? File.ReadAllLines(errorLog).Length : 0;
 
             Assert.False(SerialPortUtil.GetInstance().OpenSerialPort("/dev/ttyUSB79", SerialPortUtil.GetInstance().InitSerialPort(9600)));

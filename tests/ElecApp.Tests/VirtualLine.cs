@@ -31,7 +31,16 @@ namespace ElecApp.Tests
             }
 
             this.Device = new SerialPort(this.devicePort, 9600, Parity.None, 8, StopBits.One);
-            this.Device.Open();
+            try
+            {
+                this.Device.Open();
+            }
+            catch
+            {
+                // Dispose never runs for a constructor that throws, so socat would outlive the test.
+                this.Dispose();
+                throw;
+            }
         }
 
         public string ProgramPort { get; private set; }
