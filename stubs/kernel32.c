@@ -98,7 +98,7 @@ static int find_key(const char *text, const char *section, const char *key,
     return 0;
 }
 
-long WritePrivateProfileString(const char *section, const char *key, const char *val, const char *filePath)
+int WritePrivateProfileString(const char *section, const char *key, const char *val, const char *filePath)
 {
     char path[4096];
     char *text;

@@ -116,7 +116,7 @@ namespace ElecApp
         /// <summary>
         /// Opens the chosen port as 8N1, sends the on command, waits for the user to close the
         /// dialog, then sends the off command 2 s later. The port stays open afterwards until the
-        /// next click.
+        /// next click or until the form closes.
         /// </summary>
         private bool TestData()
         {
@@ -273,7 +273,8 @@ namespace ElecApp
         #endregion
         private void FrmElecSetting_FormClosing(object sender, FormClosingEventArgs e)
         {
-           
+            // Release the port that the last 测试 left open, so that other programs can open it.
+            if (_serialPort != null) _serialPort.Dispose();
         }
 
         private void comElecScalePort_SelectedIndexChanged(object sender, EventArgs e)

@@ -18,7 +18,7 @@ namespace ElecApp
         /// <param name="filePath"></param>
         /// <returns></returns>
         [DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
-        public static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+        public static extern int WritePrivateProfileString(string section, string key, string val, string filePath);
 
         /// <summary>
         /// 读ini配置文件
