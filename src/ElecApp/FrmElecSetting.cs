@@ -149,9 +149,8 @@ namespace ElecApp
                     // MessageBox is modal, so the 2-second delay starts only after the user
                     // presses OK.
                     MessageBox.Show("已发送指令！确定后2秒自动发送关闭指令！");
-                    // This is called directly, not from a SerialPort event. It runs on the UI
-                    // thread and blocks the form for the 2 s sleep.
-                    _serialPort_DataReceived();
+                    // This runs on the UI thread and blocks the form for the 2 s sleep.
+                    SendCloseAfterDelay();
                     return false;
                 }
             }
@@ -166,7 +165,7 @@ namespace ElecApp
             return true;
         }
 
-        private void _serialPort_DataReceived()
+        private void SendCloseAfterDelay()
         {
             if (_serialPort.IsOpen)
             {
