@@ -28,11 +28,10 @@ namespace ControlEx
                 return;
             }
           
-            SizeF s2;
-            s2 = e.Graphics.MeasureString(this.Items[e.Index].ToString(), this.Font);
+            SizeF textSize = e.Graphics.MeasureString(this.Items[e.Index].ToString(), this.Font);
             float iXOffset = 0;
             // 垂直居中
-            float iYOffset = ((float)(e.Bounds.Height) - s2.Height) / 2;
+            float iYOffset = (e.Bounds.Height - textSize.Height) / 2;
             // Clamped so that text taller than the row starts at the top instead of above it.
             if (iYOffset <= 0)
                 iYOffset = 0;

@@ -156,7 +156,7 @@ namespace ElecApp
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
                 // The port is closed but still referenced; the next click disposes it in the
                 // cleanup above.
                 if (_serialPort != null) _serialPort.Close();
@@ -181,20 +181,18 @@ namespace ElecApp
         /// </summary>
         private string DHDataHandler(string data)
         {
-            int len = data.Length;
             // Separators are a single space and the two-character sequence LF then CR.
             string[] values = data.Split(new[] { " ", "\n\r" }, System.StringSplitOptions.None);
             var querys = from p in values where (p.Length >= 4 && p.Length <= 5 && !p.Equals("    ") && !p.Equals("     ") && !p.Equals("0000") && !p.Equals(" 0000")) select p;
             // decimal.Parse throws on any surviving non-numeric token, and the exception leaves
             // this method.
-            var sortArray = querys.ToArray().OrderByDescending(pp => decimal.Parse(pp)).ToArray();
+            var sortArray = querys.OrderByDescending(pp => decimal.Parse(pp)).ToArray();
             if (sortArray != null && sortArray.Count() > 0)
             {
                 string decimalStr = sortArray[0];
                 int decimalInt = 0;
                 int.TryParse(decimalStr, out decimalInt);
-                float decimalFloat = 0;
-                float.TryParse(decimalInt.ToString(), out decimalFloat);
+                float decimalFloat = decimalInt;
                 return (decimalFloat / 1000).ToString();
             }
             else
@@ -258,7 +256,7 @@ namespace ElecApp
                     string strReg = @"((?<=(ST),(NT|GS),)(-|\+)?\d+\.?\d+(?=(kg)))";
                     MatchCollection rst = Regex.Matches(data, strReg);
                     if (rst != null && rst.Count > 0)
-                        ret = rst[rst.Count - 1].Value.ToString().Trim();
+                        ret = rst[rst.Count - 1].Value.Trim();
                 }
                 catch
                 {
